@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MyGooglePlayServiceUtil {
+
+	public static void ShowLeaderboard(){
+		Social.ShowLeaderboardUI();
+	}
+}
