@@ -239,17 +239,20 @@ public class AEFood_GameController : MonoBehaviour
 	
 	void SetSaveFood()
 	{
-		// Recreates the saved creatures at random positions. Their counts are not changed here.
+		// Recreates the saved creatures that are not already in the scene, at random positions.
+		// Their counts are not changed here.
+		int liveFood = countFood;
+		int liveSpecialFood = countSpecialFood;
 		countFood = PlayerPrefs.GetInt("countFood");
 		countSpecialFood = PlayerPrefs.GetInt("countSpecialFood");
-		for(int i=0; i< countFood; i++)
+		for(int i=liveFood; i< countFood; i++)
 		{
 			GameObject temp = Instantiate(food[nowFarmLevel], new Vector3(UnityEngine.Random.Range(-4.0f, 4.3f),UnityEngine.Random.Range(-5.0f, 5.5f),0), food[nowFarmLevel].transform.rotation) as GameObject;
 			temp.SendMessage("SetMyGameController", gameObject);
 			temp.name = "NormalFood";
 			temp.tag = "NormalFood";
 		}
-		for(int i=0; i< countSpecialFood; i++)
+		for(int i=liveSpecialFood; i< countSpecialFood; i++)
 		{
 			GameObject temp = Instantiate(food[nowAlien], new Vector3(UnityEngine.Random.Range(-4.0f, 4.3f),UnityEngine.Random.Range(-5.0f, 5.5f),0), food[nowAlien].transform.rotation) as GameObject;
 			temp.SendMessage("SetMyGameController", gameObject);

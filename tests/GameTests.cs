@@ -231,6 +231,10 @@ public class GameTests : IDisposable
 		Assert.Equal(6, Saved("countFood") + Saved("countSpecialFood"));
 		Host.Run(5);
 		Assert.Equal(7, Creatures);
+		Send("MyGameController", "OnApplicationPause", true);
+		Send("MyGameController", "OnApplicationPause", false);
+		Assert.Equal(7, Creatures);
+		Assert.Equal(7, Saved("countFood") + Saved("countSpecialFood"));
 		PlayerPrefs.SetString("MyDate", "not a date");
 		Load(FoodScene);
 		Assert.Equal(20, Saved("countFood") + Saved("countSpecialFood"));
