@@ -81,14 +81,14 @@ public class AEFood_Food : MonoBehaviour
 		{
 			// The lerp only approaches white and never reaches it, so the colour snaps to opaque
 			// once within 0.01.
-			if(Vector4.Distance((Vector4)gameObject.GetComponent<SpriteRenderer>().color, Vector4.one) < 0.01f)
+			if(Vector4.Distance(gameObject.GetComponent<SpriteRenderer>().color, Vector4.one) < 0.01f)
 			{
 				gameObject.GetComponent<SpriteRenderer>().color = Vector4.one;
 				isBornComplete = true;
 			}
 			else
 			{
-				gameObject.GetComponent<SpriteRenderer>().color = Vector4.Lerp((Vector4)gameObject.GetComponent<SpriteRenderer>().color, Vector4.one, 3.0f * Time.deltaTime);
+				gameObject.GetComponent<SpriteRenderer>().color = Vector4.Lerp(gameObject.GetComponent<SpriteRenderer>().color, Vector4.one, 3.0f * Time.deltaTime);
 			}
 		}
 		
