@@ -35,21 +35,17 @@ public class AEFood_MoreDNA : MonoBehaviour
 		
 	    var options = new ShowOptions();
 	    options.resultCallback = result => {
-			bool isOnAdsFinish = true;
 			switch(result)
 			{
 				case ShowResult.Finished: 
-						isOnAdsFinish = true; 
 						// The reward is given only for a fully watched ad. A skipped or failed ad
 						// leaves the reward available.
 						GameController.SendMessage("JackpotFood");
 						isCanShowClip = false;
 						break;
 				case ShowResult.Skipped: 
-						isOnAdsFinish = false; 
 						break;
 				case ShowResult.Failed: 
-						isOnAdsFinish = false; 
 						break;
 			}
 	    };
